@@ -1,0 +1,9 @@
+using UnityEngine;
+
+internal sealed class BDontDestroyOnLoad : MonoBehaviour
+{
+	void Awake()
+	{
+		DontDestroyOnLoad(this.gameObject);
+	}
+}
