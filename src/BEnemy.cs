@@ -28,7 +28,13 @@ public class BEnemy : MonoBehaviour
         MovementSpeed = MovementSpeed + (CGameManager.Instance.Variables.Difficulty * 2);
 
         // Change the color of the enemy based on the selected difficulty
-        foreach (Renderer child in GetComponentsInChildren<Renderer>())
+        ChangeColour(gameObject);
+    }
+
+    // Also tints the title's skeleton (BWaveSkip).
+    public static void ChangeColour(GameObject objModel)
+    {
+        foreach (Renderer child in objModel.GetComponentsInChildren<Renderer>())
         {
             if (child.transform.name != "Skeletonl_base" && child.transform.name.IndexOf("sword") == -1 && child.transform.name.IndexOf("staff") == -1 && child.transform.name.IndexOf("shield") == -1)
             {

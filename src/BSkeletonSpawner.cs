@@ -12,8 +12,9 @@ public class BSkeletonSpawner : MonoBehaviour
     // Use this for initialization
 	void Start () 
     {
-        // The first wave comes 2 s after the level starts.
+        // The first skeleton wave comes 2 s after the level starts, the first archer check 20 s after.
         StartCoroutine(SpawnSkeleton(2f));
+        StartCoroutine(SpawnArcher(m_sngSpawnTime * 4));
 	}
 	
 	// Update is called once per frame
