@@ -87,18 +87,7 @@ public static class CScenes
 
 	static void MakeLevel()
 	{
-		GameObject objMain = MakeArena(out CArena objArena);
-		BEnemySpawner2 objSpawner = objMain.AddComponent<BEnemySpawner2>();
-		objSpawner.Player = objArena.Player;
-		objSpawner.SpawnParticles = objArena.Blank("SpawnParticles");
-		objSpawner.Grunt = objArena.Skeleton;
-		objSpawner.Archer = objArena.Archer;
-		objSpawner.Mage = objArena.Mage;
-		objSpawner.Warrior = objArena.Warrior;
-		objSpawner.Boss = objArena.King;
-		objMain.AddComponent<BTutorial>().TutorialCanvas = objArena.TutorialCanvas;
-		objMain.AddComponent<BAchievements>();
-
+		GameObject objMain = MakeWaveArena<BEnemySpawner2>(out CArena objArena);
 		BEndGame objEndGame = objMain.AddComponent<BEndGame>();
 		objEndGame.enabled = false;
 		objEndGame.Water = GameObject.Find("Water").transform;
@@ -141,8 +130,14 @@ public static class CScenes
 
 	static void MakeWaves()
 	{
-		GameObject objMain = MakeArena(out CArena objArena);
-		BEnemySpawner objSpawner = objMain.AddComponent<BEnemySpawner>();
+		MakeWaveArena<BEnemySpawner>(out CArena objArena);
+	}
+
+	// The level's arena, with a wave spawner of the given kind, the tutorial and the achievements.
+	static GameObject MakeWaveArena<T>(out CArena objArena) where T : MonoBehaviour, new()
+	{
+		GameObject objMain = MakeArena(out objArena);
+		dynamic objSpawner = objMain.AddComponent<T>();
 		objSpawner.Player = objArena.Player;
 		objSpawner.SpawnParticles = objArena.Blank("SpawnParticles");
 		objSpawner.Grunt = objArena.Skeleton;
@@ -152,6 +147,7 @@ public static class CScenes
 		objSpawner.Boss = objArena.King;
 		objMain.AddComponent<BTutorial>().TutorialCanvas = objArena.TutorialCanvas;
 		objMain.AddComponent<BAchievements>();
+		return objMain;
 	}
 
 	// What the arenas share, for the scene that adds its own scripts.
