@@ -70,6 +70,7 @@ public class CHost
 					CEngine.KeysHeld.Add(objKey);
 					Wait(Math.Max(FRAME, Number(2, FRAME)));
 					CEngine.KeysHeld.Remove(objKey);
+					Wait(FRAME);
 					break;
 				case "mouse":
 					CEngine.MousePosition = new Vector3(Number(1, 0), Number(2, 0), 0);

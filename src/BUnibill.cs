@@ -15,12 +15,19 @@ public class BUnibill : MonoBehaviour
 
 	public void RewardMoonbeams(int intAmount)
 	{
-		PlayerPrefs.SetInt("Moonbeams", GetMoonbeamBalance() + intAmount);
+		SetMoonbeamBalance(GetMoonbeamBalance() + intAmount);
 	}
 
 	// Callers check the balance first.
 	public void DebitMoonbeams(int intAmount)
 	{
-		PlayerPrefs.SetInt("Moonbeams", GetMoonbeamBalance() - intAmount);
+		SetMoonbeamBalance(GetMoonbeamBalance() - intAmount);
+	}
+
+	// Kept, and shown at once through Variables.Moonbeams (BEndGame takes its count-up back before the reward).
+	void SetMoonbeamBalance(int intBalance)
+	{
+		PlayerPrefs.SetInt("Moonbeams", intBalance);
+		CGameManager.Instance.Variables.Moonbeams = intBalance;
 	}
 }
