@@ -87,7 +87,7 @@ public class LevelTests
 		Assert.Equal(6, objGame.Variables.Score);
 		Assert.Contains("ReportScore 6 ", objGame.Output.ToString());
 		Assert.True(Shown("ContinueCanvas"));
-		objGame.Do("click WatchAd", "wait 0.1");
+		objGame.Do("click WatchAd", "wait 3.1");
 		Assert.Contains("Advertisement: showing an ad", objGame.Output.ToString());
 		Assert.False(Shown("ContinueCanvas"));
 		Assert.Equal(6, CGame.Get<BEnemySpawner2>("Main").CurrentWave);

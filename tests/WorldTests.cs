@@ -43,9 +43,9 @@ public class WorldTests
 		Assert.Equal(blnReported ? "WAVE_" + ((intDifficulty - 1) * 40 + intWave) : "", Regex.Match(objGame.Output.ToString(), @"WAVE_\d+").Value);
 	}
 
-	// Job 18: recording runs with the level, pauses while time stands still, stops with the sharing screen at the title.
+	// Job 18: recording runs with the level, pauses while an ad shows or time stands still, stops with the sharing screen at the title.
 	[Fact]
-	public void RecordingFollowsTheLevelAndPausesWhileTimeStandsStill()
+	public void RecordingFollowsTheLevelAndPausesWhileAnAdShowsOrTimeStandsStill()
 	{
 		using CGame objGame = new CGame();
 		objGame.Do("wait 3", "click Play", "wait 0.1");
@@ -53,6 +53,11 @@ public class WorldTests
 		objGame.Do("key Escape", "wait 0.1");
 		Assert.True(Everyplay.IsPaused());
 		objGame.Do("key Escape", "wait 0.1");
+		Assert.False(Everyplay.IsPaused());
+		CGame.Get<BUnityAds>("UnityAdvertisements").WatchAd();
+		objGame.Do("wait 0.1");
+		Assert.True(Everyplay.IsPaused());
+		objGame.Do("wait 3");
 		Assert.False(Everyplay.IsPaused());
 		objGame.Do("click Pause", "click Title", "wait 0.1");
 		Assert.False(Everyplay.IsRecording());

@@ -85,6 +85,7 @@ namespace UnityEngine
 			m_blnMouseBefore = MouseHeld;
 			Time.m_sngDeltaTime = sngDeltaTime * Time.timeScale;
 			m_dblTime += Time.m_sngDeltaTime;
+			Advertisements.Advertisement.Update(sngDeltaTime);
 
 			RunStarts();
 			m_dblFixedTime += Time.m_sngDeltaTime;
