@@ -283,7 +283,7 @@ public class BEnemy : MonoBehaviour
                     // Dodge if cornered
                     if (Vector3.Distance(transform.position, LookAt.position) <= 2.5f)
                     {
-                        GetComponent<Rigidbody>().AddForce(transform.forward * MovementSpeed * Time.deltaTime, ForceMode.Impulse);
+                        GetComponent<Rigidbody>().AddForce(-transform.forward * MovementSpeed * Time.deltaTime, ForceMode.Impulse);
                         GetComponent<Animation>().Play("Run");
                     }
                     // Attack if close
