@@ -183,33 +183,21 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void ActiveChanged(GameObject objGameObject, bool blnActive)
+		// The scripts that this activation woke or turned off; a coroutine stops with its object.
+		internal static void ActiveChanged(Behaviour[] aobjBehaviours, bool blnActive)
 		{
-			if (blnActive)
+			foreach (Behaviour objBehaviour in aobjBehaviours)
 			{
-				foreach (Behaviour objBehaviour in objGameObject.GetComponentsInChildren<Behaviour>().ToList())
+				if (blnActive && !objBehaviour.m_blnAwoken)
 				{
-					if (!objBehaviour.m_blnAwoken)
-					{
-						Wake(objBehaviour);
-					}
-					else if (objBehaviour.enabled)
-					{
-						Send(objBehaviour, "OnEnable");
-					}
+					Wake(objBehaviour);
+				}
+				else if (objBehaviour.m_blnAwoken && objBehaviour.enabled)
+				{
+					Send(objBehaviour, blnActive ? "OnEnable" : "OnDisable");
 				}
 			}
-			else
-			{
-				foreach (Behaviour objBehaviour in objGameObject.transform.SelfAndChildren().SelectMany(t => t.gameObject.m_lstComponents.OfType<Behaviour>()))
-				{
-					if (objBehaviour.m_blnAwoken && objBehaviour.enabled)
-					{
-						Send(objBehaviour, "OnDisable");
-					}
-				}
-				m_lstCoroutines.RemoveAll(c => !c.m_objOwner.gameObject.activeInHierarchy);
-			}
+			m_lstCoroutines.RemoveAll(c => !c.m_objOwner.gameObject.activeInHierarchy);
 		}
 
 		// Calls a message by name, whatever its access; an exception is logged, as the engine does.

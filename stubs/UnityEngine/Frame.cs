@@ -27,12 +27,11 @@ namespace UnityEngine
 		public static void Quit() { CEngine.Quit = true; }
 	}
 
-	public enum KeyCode { None, Escape, Menu, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow, W, A, S, D }
+	public enum KeyCode { None, Escape, Menu, UpArrow, DownArrow, LeftArrow, RightArrow, W, A, S, D }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -74,12 +73,9 @@ namespace UnityEngine
 			{
 				return;
 			}
-			bool blnWasActive = activeInHierarchy;
+			Behaviour[] aobjWereActive = GetComponentsInChildren<Behaviour>();
 			m_blnActive = value;
-			if (activeInHierarchy != blnWasActive)
-			{
-				CEngine.ActiveChanged(this, !blnWasActive);
-			}
+			CEngine.ActiveChanged(value ? GetComponentsInChildren<Behaviour>() : aobjWereActive, value);
 		}
 
 		public T AddComponent<T>() where T : Component, new()

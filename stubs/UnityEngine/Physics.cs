@@ -1,5 +1,4 @@
 // Stand-in for the engine's physics components: plain bodies and colliders, no contact solving.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
