@@ -143,7 +143,12 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Scripts()
 		{
-			return m_lstObjects.Where(o => !o.m_blnDestroyed && o.activeInHierarchy).SelectMany(o => o.m_lstComponents.OfType<MonoBehaviour>());
+			return ActiveObjects().SelectMany(o => o.m_lstComponents.OfType<MonoBehaviour>());
+		}
+
+		static IEnumerable<GameObject> ActiveObjects()
+		{
+			return m_lstObjects.Where(o => !o.m_blnDestroyed && o.activeInHierarchy);
 		}
 
 		// A component made at run time wakes at once; one made by a scene or a copy wakes when that is done.
@@ -203,16 +208,7 @@ namespace UnityEngine
 		// Calls a message by name, whatever its access; an exception is logged, as the engine does.
 		internal static void Send(Component objTarget, string strMessage, params object[] aobjArguments)
 		{
-			Type objType = objTarget.GetType();
-			if (!m_dicMessages.TryGetValue((objType, strMessage), out MethodInfo objMethod))
-			{
-				for (Type objSearch = objType; objSearch != null && objMethod == null; objSearch = objSearch.BaseType)
-				{
-					objMethod = objSearch.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.FirstOrDefault(m => m.Name == strMessage && m.GetParameters().Length == aobjArguments.Length);
-				}
-				m_dicMessages[(objType, strMessage)] = objMethod;
-			}
+			MethodInfo objMethod = FindMessage(objTarget.GetType(), strMessage, aobjArguments.Length);
 			if (objMethod == null)
 			{
 				return;
@@ -229,6 +225,21 @@ namespace UnityEngine
 			{
 				Console.WriteLine(objException.InnerException);
 			}
+		}
+
+		// Looked up once a type, in the type and its bases.
+		static MethodInfo FindMessage(Type objType, string strMessage, int intArguments)
+		{
+			if (!m_dicMessages.TryGetValue((objType, strMessage), out MethodInfo objMethod))
+			{
+				for (Type objSearch = objType; objSearch != null && objMethod == null; objSearch = objSearch.BaseType)
+				{
+					objMethod = objSearch.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+						.FirstOrDefault(m => m.Name == strMessage && m.GetParameters().Length == intArguments);
+				}
+				m_dicMessages[(objType, strMessage)] = objMethod;
+			}
+			return objMethod;
 		}
 
 		static void Broadcast(string strMessage)
@@ -307,7 +318,7 @@ namespace UnityEngine
 
 		static void StepAnimations()
 		{
-			foreach (Animation objAnimation in m_lstObjects.Where(o => !o.m_blnDestroyed && o.activeInHierarchy).SelectMany(o => o.m_lstComponents.OfType<Animation>()).ToList())
+			foreach (Animation objAnimation in ActiveObjects().SelectMany(o => o.m_lstComponents.OfType<Animation>()).ToList())
 			{
 				objAnimation.Advance(Time.deltaTime);
 			}
@@ -317,7 +328,7 @@ namespace UnityEngine
 		static void StepPhysics()
 		{
 			float sngStep = Time.fixedDeltaTime;
-			List<GameObject> lstActive = m_lstObjects.Where(o => !o.m_blnDestroyed && o.activeInHierarchy).ToList();
+			List<GameObject> lstActive = ActiveObjects().ToList();
 			List<BoxCollider> lstBoxes = lstActive.SelectMany(o => o.m_lstComponents.OfType<BoxCollider>()).Where(b => b.enabled).ToList();
 			foreach (Rigidbody objBody in lstActive.SelectMany(o => o.m_lstComponents.OfType<Rigidbody>()).ToList())
 			{
@@ -393,7 +404,7 @@ namespace UnityEngine
 			RenderTexture objSource = new RenderTexture();
 			foreach (MonoBehaviour objEffect in objCamera.GetComponents<MonoBehaviour>().Where(s => s.enabled && s.m_blnStarted))
 			{
-				if (objEffect.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+				if (FindMessage(objEffect.GetType(), "OnRenderImage", 2) != null)
 				{
 					RenderTexture objDestination = new RenderTexture();
 					Send(objEffect, "OnRenderImage", objSource, objDestination);
