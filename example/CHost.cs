@@ -39,61 +39,110 @@ public class CHost
 				continue;
 			}
 			float Number(int intIndex, float sngDefault) { return astrWords.Length > intIndex ? float.Parse(astrWords[intIndex], CultureInfo.InvariantCulture) : sngDefault; }
-			T Find<T>() { GameObject objFound = GameObject.Find(astrWords[1]); return objFound == null ? default : objFound.GetComponent<T>(); }
-			switch (astrWords[0])
+			// The named control, if active and interactable; else says so and gives null.
+			T Find<T>() where T : Selectable
 			{
-				case "wait": Wait(Number(1, 0)); break;
-				case "click":
-					Button objButton = Find<Button>();
-					if (objButton == null || !objButton.interactable || !objButton.enabled)
-					{
-						Console.WriteLine("No active, interactable button " + astrWords[1]);
-						break;
-					}
-					objButton.onClick.Invoke();
-					Wait(FRAME);
-					break;
-				case "type":
-					InputField objField = Find<InputField>();
-					foreach (char chrLetter in string.Join(" ", astrWords.Skip(2)))
-					{
-						objField.text += chrLetter;
+				GameObject objFound = GameObject.Find(astrWords.ElementAtOrDefault(1) ?? "");
+				T objControl = objFound == null ? null : objFound.GetComponent<T>();
+				if (objControl == null || !objControl.interactable || !objControl.enabled)
+				{
+					Console.WriteLine("No active, interactable {0} {1}", typeof(T).Name.ToLower(), astrWords.ElementAtOrDefault(1));
+					return null;
+				}
+				return objControl;
+			}
+			try
+			{
+				switch (astrWords[0])
+				{
+					case "wait": Wait(Number(1, 0)); break;
+					case "click":
+						Button objButton = Find<Button>();
+						if (objButton == null)
+						{
+							break;
+						}
+						objButton.onClick.Invoke();
 						Wait(FRAME);
-					}
-					objField.onEndEdit.Invoke(objField.text);
-					Wait(FRAME);
-					break;
-				case "slide": Find<Slider>().value = Number(2, 0); Wait(FRAME); break;
-				case "toggle": Find<Toggle>().isOn = !Find<Toggle>().isOn; Wait(FRAME); break;
-				case "key":
-					KeyCode objKey = Enum.Parse<KeyCode>(astrWords[1], true);
-					CEngine.KeysHeld.Add(objKey);
-					Wait(Math.Max(FRAME, Number(2, FRAME)));
-					CEngine.KeysHeld.Remove(objKey);
-					Wait(FRAME);
-					break;
-				case "mouse":
-					CEngine.MousePosition = new Vector3(Number(1, 0), Number(2, 0), 0);
-					CEngine.MouseHeld = true;
-					Wait(Math.Max(FRAME, Number(3, FRAME)));
-					CEngine.MouseHeld = false;
-					Wait(FRAME);
-					break;
-				case "touch":
-					Touch objTouch = new Touch { position = new Vector2(Number(1, 0), Number(2, 0)), phase = TouchPhase.Began };
-					CEngine.MousePosition = objTouch.position;
-					CEngine.Touches.Add(objTouch);
-					Wait(FRAME);
-					CEngine.Touches[0] = new Touch { position = objTouch.position, phase = TouchPhase.Stationary };
-					Wait(Number(3, FRAME) - FRAME);
-					CEngine.Touches[0] = new Touch { position = objTouch.position, phase = TouchPhase.Ended };
-					Wait(FRAME);
-					CEngine.Touches.Clear();
-					break;
-				case "load": Application.LoadLevel(astrWords[1]); Wait(FRAME); break;
-				case "show": Show(); break;
-				case "quit": CEngine.Quit = true; break;
-				default: Console.WriteLine("Unknown command: " + astrWords[0]); break;
+						break;
+					case "type":
+						InputField objField = Find<InputField>();
+						if (objField == null)
+						{
+							break;
+						}
+						foreach (char chrLetter in string.Join(" ", astrWords.Skip(2)))
+						{
+							objField.text += chrLetter;
+							Wait(FRAME);
+						}
+						objField.onEndEdit.Invoke(objField.text);
+						Wait(FRAME);
+						break;
+					case "slide":
+						Slider objSlider = Find<Slider>();
+						if (objSlider == null)
+						{
+							break;
+						}
+						objSlider.value = Number(2, 0);
+						Wait(FRAME);
+						break;
+					case "toggle":
+						Toggle objToggle = Find<Toggle>();
+						if (objToggle == null)
+						{
+							break;
+						}
+						objToggle.isOn = !objToggle.isOn;
+						Wait(FRAME);
+						break;
+					case "key":
+						if (!Enum.TryParse(astrWords.ElementAtOrDefault(1), true, out KeyCode objKey))
+						{
+							Console.WriteLine("No key " + astrWords.ElementAtOrDefault(1));
+							break;
+						}
+						CEngine.KeysHeld.Add(objKey);
+						Wait(Math.Max(FRAME, Number(2, FRAME)));
+						CEngine.KeysHeld.Remove(objKey);
+						Wait(FRAME);
+						break;
+					case "mouse":
+						CEngine.MousePosition = new Vector3(Number(1, 0), Number(2, 0), 0);
+						CEngine.MouseHeld = true;
+						Wait(Math.Max(FRAME, Number(3, FRAME)));
+						CEngine.MouseHeld = false;
+						Wait(FRAME);
+						break;
+					case "touch":
+						Touch objTouch = new Touch { position = new Vector2(Number(1, 0), Number(2, 0)), phase = TouchPhase.Began };
+						CEngine.MousePosition = objTouch.position;
+						CEngine.Touches.Add(objTouch);
+						Wait(FRAME);
+						CEngine.Touches[0] = new Touch { position = objTouch.position, phase = TouchPhase.Stationary };
+						Wait(Number(3, FRAME) - FRAME);
+						CEngine.Touches[0] = new Touch { position = objTouch.position, phase = TouchPhase.Ended };
+						Wait(FRAME);
+						CEngine.Touches.Clear();
+						break;
+					case "load":
+						if (!CEngine.Scenes.Exists(objScene => objScene.Key == astrWords.ElementAtOrDefault(1)))
+						{
+							Console.WriteLine("No scene " + astrWords.ElementAtOrDefault(1));
+							break;
+						}
+						Application.LoadLevel(astrWords[1]);
+						Wait(FRAME);
+						break;
+					case "show": Show(); break;
+					case "quit": CEngine.Quit = true; break;
+					default: Console.WriteLine("Unknown command: " + astrWords[0]); break;
+				}
+			}
+			catch (FormatException)
+			{
+				Console.WriteLine("Not a number in: " + strCommand);
 			}
 			if (CEngine.Quit)
 			{
@@ -103,7 +152,7 @@ public class CHost
 		return true;
 	}
 
-	// The scene, the time, the game's variables, the active canvases and texts, the fighters and the labels.
+	// The scene, the time, the game's variables, the active canvases and texts, the fighters, the labels and the music.
 	public static void Show()
 	{
 		Console.WriteLine("scene {0} {1}, time {2:F2} s", Application.loadedLevel, CEngine.Scenes[Application.loadedLevel].Key, Time.time);
@@ -119,6 +168,8 @@ public class CHost
 			Console.WriteLine("{0} at {1}{2}, playing {3}", objFighter.name, objFighter.transform.position,
 				objEnemy == null ? "" : ", health " + objEnemy.HealthPoints, objFighter.GetComponent<Animation>().Playing ?? "nothing");
 		}
+		AudioSource objMusic = Camera.main == null ? null : Camera.main.GetComponent<AudioSource>();
+		Console.WriteLine("music: " + (objMusic != null && objMusic.isPlaying ? objMusic.clip.name : "none"));
 		Console.WriteLine("labels: " + string.Join(" / ", CEngine.Labels));
 	}
 }

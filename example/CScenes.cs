@@ -317,7 +317,9 @@ public static class CScenes
 		objCamera.transform.position = new Vector3(0, 10, -12);
 		objCamera.transform.eulerAngles = new Vector3(40, 0, 0);
 		objCamera.AddComponent<Camera>();
-		objCamera.AddComponent<AudioSource>();
+		AudioSource objMusic = objCamera.AddComponent<AudioSource>();
+		objMusic.clip = new AudioClip { name = "Music" };
+		objMusic.Play();
 		objCamera.AddComponent<AudioSource>();
 		objCamera.AddComponent<Animator>();
 		return objCamera;

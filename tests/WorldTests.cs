@@ -183,16 +183,22 @@ public class WorldTests
 		Assert.Equal(new Vector4(0.5f, 0.5f, 0.4f, 0.4f), aobjMaterials[4].GetVector("_CenterRadius"));
 	}
 
-	// Job 25: sound effects play on the camera's second audio source, leaving the first to the music.
+	// Job 25: sound effects play on the camera's second audio source, leaving the first to the music, which a death stops.
 	[Fact]
 	public void SoundEffectsPlayOnTheSecondAudioSource()
 	{
-		using CGame objGame = new CGame();
+		using CGame objGame = new CGame(false, "ShowTutorial=0");
 		objGame.Do("wait 3");
 		AudioSource[] aobjSources = Camera.main.GetComponents<AudioSource>();
 		aobjSources[1].PlayedClips.Clear();
 		objGame.Do("click Options");
 		Assert.Equal(new[] { "MenuNavigation" }, aobjSources[1].PlayedClips.Select(c => c.name));
-		Assert.Empty(aobjSources[0].PlayedClips);
+		Assert.True(aobjSources[0].isPlaying);
+		Assert.Equal(new[] { "Music" }, aobjSources[0].PlayedClips.Select(c => c.name));
+		objGame.Variables.Wave = 2;
+		objGame.Do("click Close", "click Play");
+		Assert.True(Camera.main.GetComponent<AudioSource>().isPlaying);
+		objGame.Do("key RightArrow 3", "wait 0.5");
+		Assert.False(Camera.main.GetComponent<AudioSource>().isPlaying);
 	}
 }
