@@ -38,69 +38,44 @@ public class CHost
 			{
 				continue;
 			}
+			string strName = astrWords.ElementAtOrDefault(1) ?? "";
 			float Number(int intIndex, float sngDefault) { return astrWords.Length > intIndex ? float.Parse(astrWords[intIndex], CultureInfo.InvariantCulture) : sngDefault; }
-			// The named control, if active and interactable; else says so and gives null.
-			T Find<T>() where T : Selectable
+			// Works the named control and steps a frame, if it is active and interactable; else says so.
+			void Use<T>(Action<T> objWork) where T : Selectable
 			{
-				GameObject objFound = GameObject.Find(astrWords.ElementAtOrDefault(1) ?? "");
+				GameObject objFound = GameObject.Find(strName);
 				T objControl = objFound == null ? null : objFound.GetComponent<T>();
 				if (objControl == null || !objControl.interactable || !objControl.enabled)
 				{
-					Console.WriteLine("No active, interactable {0} {1}", typeof(T).Name.ToLower(), astrWords.ElementAtOrDefault(1));
-					return null;
+					Console.WriteLine("No active, interactable {0} {1}", typeof(T).Name.ToLower(), strName);
+					return;
 				}
-				return objControl;
+				objWork(objControl);
+				Wait(FRAME);
 			}
 			try
 			{
 				switch (astrWords[0])
 				{
 					case "wait": Wait(Number(1, 0)); break;
-					case "click":
-						Button objButton = Find<Button>();
-						if (objButton == null)
-						{
-							break;
-						}
-						objButton.onClick.Invoke();
-						Wait(FRAME);
-						break;
+					case "click": Use<Button>(objButton => objButton.onClick.Invoke()); break;
 					case "type":
-						InputField objField = Find<InputField>();
-						if (objField == null)
+						Use<InputField>(objField =>
 						{
-							break;
-						}
-						foreach (char chrLetter in string.Join(" ", astrWords.Skip(2)))
-						{
-							objField.text += chrLetter;
-							Wait(FRAME);
-						}
-						objField.onEndEdit.Invoke(objField.text);
-						Wait(FRAME);
+							foreach (char chrLetter in string.Join(" ", astrWords.Skip(2)))
+							{
+								objField.text += chrLetter;
+								Wait(FRAME);
+							}
+							objField.onEndEdit.Invoke(objField.text);
+						});
 						break;
-					case "slide":
-						Slider objSlider = Find<Slider>();
-						if (objSlider == null)
-						{
-							break;
-						}
-						objSlider.value = Number(2, 0);
-						Wait(FRAME);
-						break;
-					case "toggle":
-						Toggle objToggle = Find<Toggle>();
-						if (objToggle == null)
-						{
-							break;
-						}
-						objToggle.isOn = !objToggle.isOn;
-						Wait(FRAME);
-						break;
+					case "slide": Use<Slider>(objSlider => objSlider.value = Number(2, 0)); break;
+					case "toggle": Use<Toggle>(objToggle => objToggle.isOn = !objToggle.isOn); break;
 					case "key":
-						if (!Enum.TryParse(astrWords.ElementAtOrDefault(1), true, out KeyCode objKey))
+						if (!Enum.TryParse(strName, true, out KeyCode objKey))
 						{
-							Console.WriteLine("No key " + astrWords.ElementAtOrDefault(1));
+							Console.WriteLine("No key " + strName);
 							break;
 						}
 						CEngine.KeysHeld.Add(objKey);
@@ -127,12 +102,12 @@ public class CHost
 						CEngine.Touches.Clear();
 						break;
 					case "load":
-						if (!CEngine.Scenes.Exists(objScene => objScene.Key == astrWords.ElementAtOrDefault(1)))
+						if (!CEngine.Scenes.Exists(objScene => objScene.Key == strName))
 						{
-							Console.WriteLine("No scene " + astrWords.ElementAtOrDefault(1));
+							Console.WriteLine("No scene " + strName);
 							break;
 						}
-						Application.LoadLevel(astrWords[1]);
+						Application.LoadLevel(strName);
 						Wait(FRAME);
 						break;
 					case "show": Show(); break;
