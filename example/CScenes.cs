@@ -65,15 +65,14 @@ public static class CScenes
 		objPromo.PromoCode.onValueChange.AddListener(objPromo.PromoCode_OnValueChange);
 		objPromo.PromoCode.onEndEdit.AddListener(objPromo.PromoCode_EndEdit);
 
-		GameObject objOptionsCanvas = UI("OptionsCanvas", null, 0, 0);
-		objOptions.OptionsCanvas = objOptionsCanvas.AddComponent<Canvas>();
+		GameObject objOptionsCanvas = Canvas("OptionsCanvas");
+		objOptions.OptionsCanvas = objOptionsCanvas.GetComponent<Canvas>();
 		objOptions.MusicSlider = Slider("Music", objOptionsCanvas.transform, 10);
 		objOptions.SoundSlider = Slider("Sound", objOptionsCanvas.transform, 10);
 		objOptions.QualitySlider = Slider("Quality", objOptionsCanvas.transform, 5);
 		objOptions.TutorialToggle = Toggle("Tutorial", objOptionsCanvas.transform, objOptions.PlayNavigationSound);
 		objOptions.PlayerLightToggle = Toggle("PlayerLight", objOptionsCanvas.transform, objOptions.PlayNavigationSound);
 		Button("Close", objOptionsCanvas.transform, objOptions.CloseOptions);
-		objOptionsCanvas.SetActive(false);
 
 		GameObject objFloating = Model("FloatingSkeleton", null, "sword");
 		objFloating.transform.position = new Vector3(3, -0.95f, 4);

@@ -44,6 +44,16 @@ namespace UnityEngine.UI
 	public class Selectable : MonoBehaviour
 	{
 		public bool interactable = true;
+
+		// A new value is kept and heard by the listeners; the same value again is not.
+		internal static void Change<T>(ref T objField, T objValue, UnityEvent<T> objEvent)
+		{
+			if (!EqualityComparer<T>.Default.Equals(objField, objValue))
+			{
+				objField = objValue;
+				objEvent.Invoke(objValue);
+			}
+		}
 	}
 
 	public class Button : Selectable
@@ -62,15 +72,7 @@ namespace UnityEngine.UI
 		public float value
 		{
 			get { return m_sngValue; }
-			set
-			{
-				float sngValue = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
-				if (sngValue != m_sngValue)
-				{
-					m_sngValue = sngValue;
-					onValueChanged.Invoke(sngValue);
-				}
-			}
+			set { Change(ref m_sngValue, Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue), onValueChanged); }
 		}
 	}
 
@@ -82,14 +84,7 @@ namespace UnityEngine.UI
 		public bool isOn
 		{
 			get { return m_blnOn; }
-			set
-			{
-				if (value != m_blnOn)
-				{
-					m_blnOn = value;
-					onValueChanged.Invoke(value);
-				}
-			}
+			set { Change(ref m_blnOn, value, onValueChanged); }
 		}
 	}
 
@@ -102,14 +97,7 @@ namespace UnityEngine.UI
 		public string text
 		{
 			get { return m_strText; }
-			set
-			{
-				if (value != m_strText)
-				{
-					m_strText = value;
-					onValueChange.Invoke(value);
-				}
-			}
+			set { Change(ref m_strText, value, onValueChange); }
 		}
 	}
 }
