@@ -27,6 +27,8 @@ public sealed class CGame : IDisposable
 	public CHost Restart() { return new CHost(m_strPrefs, Application.isMobilePlatform); }
 
 	public bool Do(params string[] astrCommands) { return Host.Do(astrCommands); }
+	// Runs the player off the ground's edge and waits past the fall.
+	public void Fall() { Do("key RightArrow 3", "wait 0.5"); }
 	public CVariables Variables { get { return CGameManager.Instance.Variables; } }
 	public static T Get<T>(string strName) { return GameObject.Find(strName).GetComponent<T>(); }
 	public static GameObject[] Enemies { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }

@@ -17,9 +17,6 @@ public class LevelTests
 		return objGame;
 	}
 
-	// Runs the player off the ground's edge and waits past the fall.
-	static void Fall(CGame objGame) { objGame.Do("key RightArrow 3", "wait 0.5"); }
-
 	// Drops the wave's enemies into the water, where their own script removes them.
 	static void Clear() { foreach (GameObject objEnemy in CGame.Enemies) objEnemy.transform.position = new Vector3(0, -5, 0); }
 
@@ -82,7 +79,7 @@ public class LevelTests
 	public void AFallShowsTheContinueScreenWhereAnAdResumesTheWave()
 	{
 		using CGame objGame = Play(6, 1, 0, "ShowTutorial=0");
-		Fall(objGame);
+		objGame.Fall();
 		Assert.Contains(Camera.main.GetComponent<AudioSource>().PlayedClips, objClip => objClip.name == "PlayerDeath");
 		Assert.Equal(6, objGame.Variables.Score);
 		Assert.Contains("ReportScore 6 ", objGame.Output.ToString());
@@ -91,7 +88,7 @@ public class LevelTests
 		Assert.Contains("Advertisement: showing an ad", objGame.Output.ToString());
 		Assert.False(Shown("ContinueCanvas"));
 		Assert.Equal(6, CGame.Get<BEnemySpawner2>("Main").CurrentWave);
-		Fall(objGame);
+		objGame.Fall();
 		Button objWatchAd = CGame.Get<Button>("WatchAd");
 		Assert.False(objWatchAd.interactable);
 		Assert.Equal("WATCH AD\n" + objGame.Variables.WatchAdCooldown, objWatchAd.GetComponentInChildren<Text>().text);
@@ -110,7 +107,7 @@ public class LevelTests
 	public void PayingForAContinueCostsOneMoreEachTimeOrOpensTheShop(int intMoonbeams, bool blnPaid)
 	{
 		using CGame objGame = Play(6, 1, 2, "ShowTutorial=0", "Moonbeams=" + intMoonbeams);
-		Fall(objGame);
+		objGame.Fall();
 		Assert.Equal("PAY MOONBEAMS\n3", CGame.Get<Text>("MoonbeamCost").text);
 		objGame.Do("click PayMoonbeams", "wait 0.1");
 		Assert.Equal(blnPaid ? 0 : 2, PlayerPrefs.GetInt("Moonbeams"));
@@ -128,7 +125,7 @@ public class LevelTests
 	public void TheAdCooldownHoldsWhileTheShopIsOpen(bool blnShop, int intLeft)
 	{
 		using CGame objGame = Play(6, 1, 0, "ShowTutorial=0");
-		Fall(objGame);
+		objGame.Fall();
 		objGame.Variables.WatchAdCooldown = 10;
 		if (blnShop)
 			objGame.Do("click PayMoonbeams");
@@ -168,7 +165,7 @@ public class LevelTests
 		using CGame objGame = Play(6, 1, 0, "ShowTutorial=1");
 		objGame.Do("wait 0.1");
 		Assert.True(Shown("TutorialCanvas"));
-		Fall(objGame);
+		objGame.Fall();
 		Assert.InRange(GameObject.Find("Player").transform.position.x, -0.1f, 0.1f);
 		Assert.False(Shown("ContinueCanvas"));
 		objGame.Do("key Escape", "click Title", "wait 0.1", "click Options", "toggle Tutorial", "click Close", "click Play", "wait 0.1");

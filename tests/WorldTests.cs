@@ -198,7 +198,7 @@ public class WorldTests
 		objGame.Variables.Wave = 2;
 		objGame.Do("click Close", "click Play");
 		Assert.True(Camera.main.GetComponent<AudioSource>().isPlaying);
-		objGame.Do("key RightArrow 3", "wait 0.5");
+		objGame.Fall();
 		Assert.False(Camera.main.GetComponent<AudioSource>().isPlaying);
 	}
 }
