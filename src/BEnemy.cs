@@ -411,10 +411,10 @@ public class BEnemy : MonoBehaviour
             }
 
             // Push player when attacking
-            if (GetComponent<Animation>()["Attack"].enabled == true)
+            if (objCollision.transform.name == "Player" && GetComponent<Animation>()["Attack"].enabled == true)
             {
                 weaponForcePush = 40 - (CGameManager.Instance.Variables.DefensePoints * 2);
-                GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * weaponForcePush, objCollision.transform.position, ForceMode.Impulse);
+                objCollision.transform.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * weaponForcePush, objCollision.transform.position, ForceMode.Impulse);
             }
 
             // If King bumps into a skeleton while charging
@@ -439,7 +439,7 @@ public class BEnemy : MonoBehaviour
             else if (objCollision.transform.name == "Player" && GetComponent<Animation>()["Attack"].enabled == true)
             {
                 weaponForcePush = 20 - CGameManager.Instance.Variables.DefensePoints;
-                GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * weaponForcePush, objCollision.transform.position, ForceMode.Impulse);
+                objCollision.transform.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * weaponForcePush, objCollision.transform.position, ForceMode.Impulse);
             }
             // If Warrior bumps into a skeleton while charging
             else if (objCollision.transform.tag == "Enemy" && GetComponent<Animation>()["Charge"].enabled == true)

@@ -14,6 +14,9 @@ public class BEnemySpawner : MonoBehaviour
 	public int CurrentWave = 1;
 	public int TotalWaves = 60;
 
+	// Enemies whose spawn particles show but who have not appeared yet
+	int m_intEnemiesSpawning;
+
 	// Use this for initialization
 	void Start()
 	{
@@ -31,7 +34,7 @@ public class BEnemySpawner : MonoBehaviour
 
 		Debug.Log("Enemies Alive: " + GameObject.FindGameObjectsWithTag("Enemy").Length);
 
-		if (GameObject.FindGameObjectsWithTag("Enemy").Length == 0)
+		if (GameObject.FindGameObjectsWithTag("Enemy").Length == 0 && m_intEnemiesSpawning == 0)
 		{
 			CGameManager.Instance.Variables.Wave = CurrentWave;
 
@@ -130,11 +133,13 @@ public class BEnemySpawner : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Grunt, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}
@@ -150,11 +155,13 @@ public class BEnemySpawner : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Archer, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}
@@ -170,11 +177,13 @@ public class BEnemySpawner : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Mage, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}
@@ -190,11 +199,13 @@ public class BEnemySpawner : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Warrior, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}

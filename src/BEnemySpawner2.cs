@@ -16,6 +16,9 @@ public class BEnemySpawner2 : MonoBehaviour
 	public int TotalWaves = 40;
 	internal BUnibill ShopScript;
 
+	// Enemies whose spawn particles show but who have not appeared yet
+	int m_intEnemiesSpawning;
+
 	// Use this for initialization
 	void Start()
 	{
@@ -49,7 +52,7 @@ public class BEnemySpawner2 : MonoBehaviour
 	{
 		yield return new WaitForSeconds(sngWaitTime);
 
-		if (GameObject.FindGameObjectsWithTag("Enemy").Length == 0 && !CGameManager.Instance.Variables.EndGame)
+		if (GameObject.FindGameObjectsWithTag("Enemy").Length == 0 && m_intEnemiesSpawning == 0 && !CGameManager.Instance.Variables.EndGame)
 		{
 			CGameManager.Instance.Variables.Wave = CurrentWave;
 
@@ -161,11 +164,13 @@ public class BEnemySpawner2 : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Grunt, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}
@@ -181,11 +186,13 @@ public class BEnemySpawner2 : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Archer, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}
@@ -201,11 +208,13 @@ public class BEnemySpawner2 : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Mage, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}
@@ -221,11 +230,13 @@ public class BEnemySpawner2 : MonoBehaviour
 			float sngSpawnZ = Random.Range(-8.0f, 8.0f);
 
 			Instantiate(SpawnParticles, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Warrior, new Vector3(sngSpawnX, 0, sngSpawnZ), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}
@@ -238,11 +249,13 @@ public class BEnemySpawner2 : MonoBehaviour
 		while (intIndex < intAmount)
 		{
 			Instantiate(SpawnParticles, new Vector3(0, 0, 0), Quaternion.identity);
+			m_intEnemiesSpawning++;
 
 			yield return new WaitForSeconds(2);
 
 			GameObject objSkeleton = (GameObject)Instantiate(Boss, new Vector3(0, 0, 0), Quaternion.identity);
 			objSkeleton.GetComponent<BEnemy>().LookAt = Player.transform;
+			m_intEnemiesSpawning--;
 
 			intIndex++;
 		}

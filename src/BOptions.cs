@@ -49,7 +49,9 @@ public class BOptions : MonoBehaviour {
 				PlayerLightToggle.interactable = false;
 			}
 			else {
-				PlayerLightToggle.isOn = true;
+				//Turn the light back on only as the toggle unlocks
+				if(!PlayerLightToggle.interactable)
+					PlayerLightToggle.isOn = true;
 				PlayerLightToggle.interactable = true;
 			}
 		}

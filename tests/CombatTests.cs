@@ -154,6 +154,18 @@ public class CombatTests
 		Assert.True(Plays(Player, "TakeDamage") && Velocity(Player).z < -12);
 	}
 
+	// Job 10 rule: a king or warrior whose close attack meets the player pushes the player away.
+	[Theory]
+	[InlineData("Boss")]
+	[InlineData("Warrior")]
+	public void AnAttackingKingOrWarriorPushesThePlayerAway(string strKind)
+	{
+		using CGame objGame = Level();
+		Spawn(strKind, 0, 2.4f).GetComponent<BEnemy>().RoarCooldown = true;
+		objGame.Do("wait 0.6");
+		Assert.True(Velocity(Player).z < -5);
+	}
+
 	// Jobs 10 and 11: a mage casts a lightning bolt that hurts what it touches from 0.2 s on, and teleports away from a close player.
 	[Fact]
 	public void MagesCastLightningThatHurtsAfterAFifthOfASecondAndTeleportAwayWhenClose()

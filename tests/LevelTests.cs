@@ -29,6 +29,8 @@ public class LevelTests
 		using CGame objGame = Play(40, 1, 0, "ShowTutorial=0", "Moonbeams=3");
 		objGame.Do("wait 5.1");
 		Assert.Equal("King(Clone)", CGame.Enemies.Single().name);
+		// The King's first roar brings three skeletons 2 s later; the wave is cleared with them.
+		objGame.Do("wait 2");
 		Clear();
 		objGame.Do("wait 2");
 		Assert.Equal(2, objGame.Variables.Difficulty);
@@ -177,7 +179,7 @@ public class LevelTests
 	public void FinishingDifficultyFiveEndsTheGameWithFireworks()
 	{
 		using CGame objGame = Play(40, 5, 0, "ShowTutorial=0", "Moonbeams=100");
-		objGame.Do("wait 5.1");
+		objGame.Do("wait 7.1");
 		Clear();
 		objGame.Do("wait 7");
 		Assert.True(objGame.Variables.EndGame);
