@@ -51,8 +51,8 @@ public class BChaosBall : MonoBehaviour
 		}
 		
 		// Knockback
-		if((objCollision.transform.tag == "Player" && !objCollision.transform.GetComponent<Animation>().animation["Chop"].enabled
-		&& !objCollision.transform.GetComponent<Animation>().animation["Stab"].enabled)
+		if((objCollision.transform.tag == "Player" && !objCollision.transform.GetComponent<Animation>()["Chop"].enabled
+		&& !objCollision.transform.GetComponent<Animation>()["Stab"].enabled)
 		|| objCollision.transform.tag == "Enemy")
 		{
 			// Enemies are always knocked back; the player only when not playing Chop or Stab.
@@ -63,8 +63,8 @@ public class BChaosBall : MonoBehaviour
 		// Deflect
 		if(objCollision.transform.tag == "Player")
 		{
-			if(objCollision.transform.GetComponent<Animation>().animation["Chop"].enabled
-			|| objCollision.transform.GetComponent<Animation>().animation["Stab"].enabled)
+			if(objCollision.transform.GetComponent<Animation>()["Chop"].enabled
+			|| objCollision.transform.GetComponent<Animation>()["Stab"].enabled)
 			{
 				GetComponent<Rigidbody>().AddForce(objCollision.transform.forward * (5.0f + CGameManager.Instance.Variables.Difficulty), ForceMode.Impulse);
 				// From now on the ball follows the player's facing at this moment.
@@ -89,8 +89,8 @@ public class BChaosBall : MonoBehaviour
 		}
 		
 		// Explode
-		if(((objCollision.transform.tag == "Player" && !objCollision.transform.GetComponent<Animation>().animation["Chop"].enabled
-		&& !objCollision.transform.GetComponent<Animation>().animation["Stab"].enabled) || objCollision.transform.name == "King(Clone)"))
+		if(((objCollision.transform.tag == "Player" && !objCollision.transform.GetComponent<Animation>()["Chop"].enabled
+		&& !objCollision.transform.GetComponent<Animation>()["Stab"].enabled) || objCollision.transform.name == "King(Clone)"))
 		{
 			// Explodes on the king or an unguarded player; a deflected ball flies on.
 			Instantiate(ChaosExplosion, transform.position, Quaternion.identity);

@@ -44,7 +44,7 @@ internal sealed class BPlayer : MonoBehaviour {
 		if (Application.isMobilePlatform) {
 			HandleMobileAttack();
 			
-			if(!GetComponent<Animation>().animation["Stab"].enabled && !GetComponent<Animation>().animation["Chop"].enabled) {
+			if(!GetComponent<Animation>()["Stab"].enabled && !GetComponent<Animation>()["Chop"].enabled) {
 				HandleMobileMovement ();
 			}
 		}
@@ -53,14 +53,14 @@ internal sealed class BPlayer : MonoBehaviour {
 			HandleMovement ();
 		}
 
-		if (GetComponent<Animation> ().animation ["Stab"].enabled ||
-		    GetComponent<Animation> ().animation ["Chop"].enabled) {
+		if (GetComponent<Animation> ()["Stab"].enabled ||
+		    GetComponent<Animation> ()["Chop"].enabled) {
 			GetComponent<Rigidbody> ().AddForce (-transform.forward * 0.1f);
 		}
 		
 		#region LIFT PLAYER UP WHEN ATTACKING
-		if ((GetComponent<Animation> ().animation ["Stab"].enabled && GetComponent<Animation> ().animation ["Stab"].time > 0.2f)
-			|| (GetComponent<Animation> ().animation ["Chop"].enabled && GetComponent<Animation> ().animation ["Chop"].time > 0.66f)) {
+		if ((GetComponent<Animation> ()["Stab"].enabled && GetComponent<Animation> ()["Stab"].time > 0.2f)
+			|| (GetComponent<Animation> ()["Chop"].enabled && GetComponent<Animation> ()["Chop"].time > 0.66f)) {
 			transform.GetComponent<CapsuleCollider> ().center = new Vector3 (transform.GetComponent<CapsuleCollider> ().center.x, transform.GetComponent<CapsuleCollider> ().center.y, 1.75f);
 		}
 		else {
@@ -282,9 +282,9 @@ internal sealed class BPlayer : MonoBehaviour {
 	private bool CanAttack() {
 		bool blnCanAttack = false;
 		
-		if(!GetComponent<Animation>().animation["Stab"].enabled && 
-		   !GetComponent<Animation>().animation["Chop"].enabled &&
-		   !GetComponent<Animation>().animation["TakeDamage"].enabled) {
+		if(!GetComponent<Animation>()["Stab"].enabled && 
+		   !GetComponent<Animation>()["Chop"].enabled &&
+		   !GetComponent<Animation>()["TakeDamage"].enabled) {
 			blnCanAttack = true;
 		}
 		
@@ -300,21 +300,21 @@ internal sealed class BPlayer : MonoBehaviour {
 	private void HandleCollision(Collision objCollision) {
 		if(objCollision.transform.tag == "Enemy" && objCollision.transform.name.IndexOf("King") == -1) {
 			//Calculate Damage Inflicted by Player
-			if(GetComponent<Animation>().animation["Stab"].enabled && GetComponent<Animation>().animation["Stab"].time > 0.2f) {
+			if(GetComponent<Animation>()["Stab"].enabled && GetComponent<Animation>()["Stab"].time > 0.2f) {
 				if(objCollision.transform.name.IndexOf("Warrior") >= 0 && 
-				   !objCollision.transform.GetComponent<Animation>().animation["Charge"].enabled && 
-				   !objCollision.transform.GetComponent<Animation>().animation["Attack"].enabled || objCollision.transform.name.IndexOf("Warrior") == -1) {
+				   !objCollision.transform.GetComponent<Animation>()["Charge"].enabled && 
+				   !objCollision.transform.GetComponent<Animation>()["Attack"].enabled || objCollision.transform.name.IndexOf("Warrior") == -1) {
 					objCollision.transform.GetComponent<BEnemy>().HealthPoints -= 1+((float)CGameManager.Instance.Variables.StrengthPoints/2);
 				}
 			}
 
-			if(GetComponent<Animation>().animation["Chop"].enabled && GetComponent<Animation>().animation["Chop"].time > 0.66f) {
+			if(GetComponent<Animation>()["Chop"].enabled && GetComponent<Animation>()["Chop"].time > 0.66f) {
 				objCollision.transform.GetComponent<BEnemy>().HealthPoints -= (1+((float)CGameManager.Instance.Variables.StrengthPoints/2))*3;
 			}
 			
 			//PLAY HIT PARTICLES AND DEDUCT DAMAGE IF ATTACKING
-			if((GetComponent<Animation>().animation["Stab"].enabled && GetComponent<Animation>().animation["Stab"].time > 0.2f) ||
-			   (GetComponent<Animation>().animation["Chop"].enabled && GetComponent<Animation>().animation["Chop"].time > 0.66f)) {				
+			if((GetComponent<Animation>()["Stab"].enabled && GetComponent<Animation>()["Stab"].time > 0.2f) ||
+			   (GetComponent<Animation>()["Chop"].enabled && GetComponent<Animation>()["Chop"].time > 0.66f)) {				
 				//PLAY HIT SOUNDFX
 				GameObject.Find ("Main").GetComponent<BSoundFX> ().PlaySoundFX (GameObject.Find ("Main").GetComponent<BSoundFX> ().EnemyHit);
 

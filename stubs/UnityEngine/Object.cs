@@ -106,7 +106,6 @@ namespace UnityEngine
 		public string tag { get { return m_objGameObject.tag; } set { m_objGameObject.tag = value; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public T GetComponent<T>() { return m_objGameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return m_objGameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_objGameObject.GetComponentInChildren<T>(); }
