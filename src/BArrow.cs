@@ -41,17 +41,17 @@ public class BArrow : MonoBehaviour
 
         if (objCollision.transform.tag == "Player" || objCollision.transform.tag == "Enemy")
         {
-            float gravity = 0.5f + CGameManager.Instance.Variables.Difficulty - CGameManager.Instance.Variables.DefensePoints * 0.2f;
+            float sngPushForce = 0.5f + CGameManager.Instance.Variables.Difficulty - CGameManager.Instance.Variables.DefensePoints * 0.2f;
 
-            if (gravity < 0f)
+            if (sngPushForce < 0f)
             {
-                gravity = 0.1f;
+                sngPushForce = 0.1f;
             }
 
             objCollision.transform.GetComponent<Animation>().Play("TakeDamage");
 
             objRigidbody = objCollision.transform.GetComponent<Rigidbody>();
-            objRigidbody.AddForceAtPosition(rigidbody.velocity * gravity, objCollision.transform.position, ForceMode.Impulse);
+            objRigidbody.AddForceAtPosition(rigidbody.velocity * sngPushForce, objCollision.transform.position, ForceMode.Impulse);
 
             Destroy(gameObject);
         }

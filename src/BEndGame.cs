@@ -20,7 +20,7 @@ public class BEndGame : MonoBehaviour
 	public GameObject EndGameCanvas;
 	public AudioClip EndGame;
 
-	private int m_sngMoonbeams;
+	private int m_intMoonbeams;
 	internal BUnibill ShopScript;
 
 	// Use this for initialization
@@ -29,7 +29,7 @@ public class BEndGame : MonoBehaviour
 		ShopScript = GameObject.Find("Unibill").GetComponent<BUnibill>();
 		OutsideGround.gameObject.SetActive(true);
 		Camera.main.farClipPlane = 175.0f;
-		m_sngMoonbeams = CGameManager.Instance.Variables.Moonbeams;
+		m_intMoonbeams = CGameManager.Instance.Variables.Moonbeams;
 
 		// Start playing only certain sound effects
 		Camera.main.GetComponent<AudioSource>().clip = EndGame;
@@ -64,7 +64,7 @@ public class BEndGame : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		if (CGameManager.Instance.Variables.Moonbeams < m_sngMoonbeams + 1000)
+		if (CGameManager.Instance.Variables.Moonbeams < m_intMoonbeams + 1000)
 			CGameManager.Instance.Variables.Moonbeams++;
 
 		if (Water.position.y > -150.4185f)
@@ -101,10 +101,10 @@ public class BEndGame : MonoBehaviour
 	{
 		yield return new WaitForSeconds(sngWaitTime);
 		int intPositionX = Random.Range(-60, 60);
-		int intPoisitionY = Random.Range(15, 60);
+		int intPositionY = Random.Range(15, 60);
 		int intFirework = Random.Range(1, 6);
 		float sngWaitTimeForNextFirework = Random.Range(0.0f, 1.0f);
-		Vector3 objSpawnPosition = new Vector3(intPositionX, intPoisitionY, 50);
+		Vector3 objSpawnPosition = new Vector3(intPositionX, intPositionY, 50);
 
 		switch (intFirework)
 		{

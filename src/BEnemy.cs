@@ -224,21 +224,21 @@ public class BEnemy : MonoBehaviour
                     {
                         GameObject objFlash = (GameObject)Instantiate(Flash, transform.position, Quaternion.identity);
 
-                        float intX;
-                        float intZ;
-                        Vector3 vlcNewPosition;
+                        float sngX;
+                        float sngZ;
+                        Vector3 objNewPosition;
 
                         // Get random position for boss to teleport to
                         do
                         {
-                            intX = Random.Range(-8f, 8f);
-                            intZ = Random.Range(-8f, 8f);
-                            vlcNewPosition = new Vector3(intX, 0f, intZ);
+                            sngX = Random.Range(-8f, 8f);
+                            sngZ = Random.Range(-8f, 8f);
+                            objNewPosition = new Vector3(sngX, 0f, sngZ);
 
-                        } while (Vector3.Distance(transform.position, vlcNewPosition) <= 8f);
+                        } while (Vector3.Distance(transform.position, objNewPosition) <= 8f);
 
                         // Assign new destination
-                        transform.position = new Vector3(intX, 0f, intZ);
+                        transform.position = new Vector3(sngX, 0f, sngZ);
                     }
                     // Attack if close
                     else if (Vector3.Distance(transform.position, LookAt.position) <= 15f)

@@ -149,8 +149,8 @@ internal sealed class BPlayer : MonoBehaviour {
 					float sngNewPositionY = Mathf.Clamp(objTouch.position.y, m_objDirectionButtonInitialPosition.y-10, m_objDirectionButtonInitialPosition.y+10);
 					DirectionalButton.transform.position = new Vector3(sngNewPositionX, sngNewPositionY, 0);
 
-					Vector2 touchPos = GameObject.Find ("Movement").GetComponent<RectTransform> ().transform.position;
-					Vector2 diff = objTouch.position - touchPos;
+					Vector2 objMovementPosition = GameObject.Find ("Movement").GetComponent<RectTransform> ().transform.position;
+					Vector2 diff = objTouch.position - objMovementPosition;
 					transform.rotation = Quaternion.LookRotation(new Vector3(diff.x, 0, diff.y));
 					transform.position += transform.forward * Time.deltaTime * (5+((float)CGameManager.Instance.Variables.AgilityPoints/2));
 					break;

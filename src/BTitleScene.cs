@@ -5,10 +5,10 @@ public class BTitleScene : MonoBehaviour {
 	void Start() {
 		//Check Highest Level Completed and Set Difficulty.
 		if(PlayerPrefs.HasKey("HighestWaveCompleted")) {
-			int intHighestLevelCompleted = PlayerPrefs.GetInt("HighestWaveCompleted");
-			Debug.Log ("Highest Wave Completed: "+intHighestLevelCompleted);
+			int intHighestWaveCompleted = PlayerPrefs.GetInt("HighestWaveCompleted");
+			Debug.Log ("Highest Wave Completed: "+intHighestWaveCompleted);
 
-			CGameManager.Instance.Variables.Difficulty = 1 + Mathf.FloorToInt(intHighestLevelCompleted / 40);
+			CGameManager.Instance.Variables.Difficulty = 1 + Mathf.FloorToInt(intHighestWaveCompleted / 40);
 			CGameManager.Instance.Variables.Difficulty = Mathf.Clamp(CGameManager.Instance.Variables.Difficulty, 1, 5);
 			GameObject.Find("Skeleton").GetComponent<BWaveSkip>().ChangeModelSkeleton();
 		}
