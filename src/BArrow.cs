@@ -37,8 +37,6 @@ public class BArrow : MonoBehaviour
 
     void OnCollisionEnter(Collision objCollision)
     {
-        Rigidbody objRigidbody = null;
-
         if (objCollision.transform.tag == "Player" || objCollision.transform.tag == "Enemy")
         {
             float sngPushForce = 0.5f + CGameManager.Instance.Variables.Difficulty - CGameManager.Instance.Variables.DefensePoints * 0.2f;
@@ -50,8 +48,7 @@ public class BArrow : MonoBehaviour
 
             objCollision.transform.GetComponent<Animation>().Play("TakeDamage");
 
-            objRigidbody = objCollision.transform.GetComponent<Rigidbody>();
-            objRigidbody.AddForceAtPosition(rigidbody.velocity * sngPushForce, objCollision.transform.position, ForceMode.Impulse);
+            objCollision.transform.GetComponent<Rigidbody>().AddForceAtPosition(rigidbody.velocity * sngPushForce, objCollision.transform.position, ForceMode.Impulse);
 
             Destroy(gameObject);
         }

@@ -222,7 +222,7 @@ public class BEnemy : MonoBehaviour
                     // Teleport enemy after attack
                     if ((GetComponent<Animation>()["Attack"].enabled == false) && Vector3.Distance(transform.position, LookAt.position) <= 4f)
                     {
-                        GameObject objFlash = (GameObject)Instantiate(Flash, transform.position, Quaternion.identity);
+                        Instantiate(Flash, transform.position, Quaternion.identity);
 
                         float sngX;
                         float sngZ;
@@ -351,7 +351,7 @@ public class BEnemy : MonoBehaviour
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
             GetComponent<Rigidbody>().AddForce(-transform.up * 0.2f * Time.deltaTime, ForceMode.Impulse);
 
-            if ((bool)m_objLightningBolt)
+            if (m_objLightningBolt)
             {
                 Destroy(m_objLightningBolt);
             }
@@ -370,7 +370,7 @@ public class BEnemy : MonoBehaviour
 
         GetComponent<Animation>()["Attack"].speed = 1;
 
-        if ((bool)m_objLightningBolt)
+        if (m_objLightningBolt)
         {
             Destroy(m_objLightningBolt);
             yield return new WaitForSeconds(1);

@@ -17,9 +17,7 @@ public class BMobileControls : MonoBehaviour
             // Only touches on the left half of the screen count.
             if (touch.position.x < Screen.width / 2)
             {
-                float sngAngle = Angle(Joystick.transform.position, touch.position);
-
-                m_sngAngle = sngAngle;
+                m_sngAngle = Angle(Joystick.transform.position, touch.position);
             }
         }
 	}
@@ -28,7 +26,7 @@ public class BMobileControls : MonoBehaviour
     {
         // Angle in degrees between both positions taken as vectors from the origin. The clamp
         // keeps rounding from pushing Acos out of -1..1.
-        return Mathf.Acos(Mathf.Clamp(Vector3.Dot(from.normalized, to.normalized), -1f, 1f)) * 57.29578f;
+        return Mathf.Acos(Mathf.Clamp(Vector3.Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
     }
 
     void OnGUI()
