@@ -28,7 +28,7 @@ public class CombatTests
 	static Vector3 Velocity(GameObject objBody) { return objBody.GetComponent<Rigidbody>().velocity; }
 	static int Sounds(string strClip) { return Camera.main.GetComponents<AudioSource>()[1].PlayedClips.Count(c => c.name == strClip); }
 
-	// Job 7: arrow keys and WASD turn and run the player; a click in the lower right third stabs, a held one shows the power attack and chops.
+	// Arrow keys and WASD turn and run the player; a click in the lower right third stabs, a held one shows the power attack and chops.
 	[Fact]
 	public void KeysRunAndTurnThePlayerAndClicksStabOrChop()
 	{
@@ -58,7 +58,7 @@ public class CombatTests
 		Assert.Null(GameObject.Find("PowerAttackReady(Clone)"));
 	}
 
-	// Job 8: on a mobile, a touch in the lower left third runs the player toward it and moves the directional button; one in the lower right third attacks.
+	// On a mobile, a touch in the lower left third runs the player toward it and moves the directional button; one in the lower right third attacks.
 	[Fact]
 	public void TouchesRunThePlayerTowardThemAndAttackOnAMobile()
 	{
@@ -72,7 +72,7 @@ public class CombatTests
 		Assert.True(Plays(objPlayer, "Stab"));
 	}
 
-	// Job 9: a stab takes 1 + Strength/2 and a chop three times that, with a hit sound and knock-back; the dead enemy sinks into the score; an enemy running into an idle player knocks it back.
+	// A stab takes 1 + Strength/2 and a chop three times that, with a hit sound and knock-back; the dead enemy sinks into the score; an enemy running into an idle player knocks it back.
 	[Fact]
 	public void SwordBlowsWoundAndKillAnEnemyThatSinksIntoTheScore()
 	{
@@ -103,7 +103,7 @@ public class CombatTests
 		Assert.True(Plays(objPlayer, "TakeDamage") && Velocity(objPlayer).z > 2);
 	}
 
-	// Job 9 rule: the King takes no sword damage.
+	// The King takes no sword damage.
 	[Fact]
 	public void TheKingTakesNoSwordDamage()
 	{
@@ -115,7 +115,7 @@ public class CombatTests
 		Assert.Equal(0, Sounds("EnemyHit"));
 	}
 
-	// Job 10: enemies get health, speed and colour by difficulty, face and chase the player (a skeleton charging), and laugh once it has fallen.
+	// Enemies get health, speed and colour by difficulty, face and chase the player (a skeleton charging), and laugh once it has fallen.
 	[Theory]
 	[InlineData(1, 0xFFFFFFFF)]
 	[InlineData(2, 0xFF0000C0)]
@@ -140,7 +140,7 @@ public class CombatTests
 		Assert.True(Plays(objSkeleton, "Laugh"));
 	}
 
-	// Job 10: a warrior charges from afar, stopping on the player it knocks away, and attacks close.
+	// A warrior charges from afar, stopping on the player it knocks away, and attacks close.
 	[Fact]
 	public void WarriorsChargeFromAfarAndAttackClose()
 	{
@@ -154,7 +154,7 @@ public class CombatTests
 		Assert.True(Plays(Player, "TakeDamage") && Velocity(Player).z < -12);
 	}
 
-	// Job 10 rule: a king or warrior whose close attack meets the player pushes the player away.
+	// A king or warrior whose close attack meets the player pushes the player away.
 	[Theory]
 	[InlineData("Boss")]
 	[InlineData("Warrior")]
@@ -166,7 +166,7 @@ public class CombatTests
 		Assert.True(Velocity(Player).z < -5);
 	}
 
-	// Jobs 10 and 11: a mage casts a lightning bolt that hurts what it touches from 0.2 s on, and teleports away from a close player.
+	// A mage casts a lightning bolt that hurts what it touches from 0.2 s on, and teleports away from a close player.
 	[Fact]
 	public void MagesCastLightningThatHurtsAfterAFifthOfASecondAndTeleportAwayWhenClose()
 	{
@@ -188,7 +188,7 @@ public class CombatTests
 		Assert.NotNull(GameObject.Find("Flash(Clone)"));
 	}
 
-	// Jobs 10 and 11: archers shoot arrows that push and hurt the player or an enemy they hit (by 1) and are removed off screen; a cornered archer backs off.
+	// Archers shoot arrows that push and hurt the player or an enemy they hit (by 1) and are removed off screen; a cornered archer backs off.
 	[Fact]
 	public void ArchersShootArrowsThatHurtWhatTheyHitAndBackOffWhenCornered()
 	{
@@ -212,7 +212,7 @@ public class CombatTests
 		Assert.False(Plays(objPlayer, "TakeDamage"));
 	}
 
-	// Job 10: the king roars (three more skeletons, camera shake, a push) on a cooldown, throws chaos balls from afar and attacks close.
+	// The king roars (three more skeletons, camera shake, a push) on a cooldown, throws chaos balls from afar and attacks close.
 	[Fact]
 	public void TheKingRoarsOnACooldownThrowsChaosBallsFromAfarAndAttacksClose()
 	{
@@ -231,7 +231,7 @@ public class CombatTests
 		Assert.True(Plays(objKing, "Attack"));
 	}
 
-	// Job 11 with its deflection rule: a chaos ball knocks an idle player back and bursts; an attacking player deflects it onto the king, which loses 5 x Difficulty, and the burst resets its roar.
+	// A chaos ball knocks an idle player back and bursts; an attacking player deflects it onto the king, which loses 5 x Difficulty, and the burst resets its roar.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]

@@ -22,7 +22,7 @@ public class LevelTests
 
 	static bool Shown(string strName) { return GameObject.Find(strName) != null; }
 
-	// Job 12: a cleared wave starts the next by the table, pays moonbeams, saves the highest wave, and wave 40 raises the difficulty.
+	// A cleared wave starts the next by the table, pays moonbeams, saves the highest wave, and wave 40 raises the difficulty.
 	[Fact]
 	public void ClearingTheKingPaysMoonbeamsAndRaisesTheDifficulty()
 	{
@@ -43,7 +43,7 @@ public class LevelTests
 		Assert.Equal("Skeleton(Clone)", CGame.Enemies.Single().name);
 	}
 
-	// Job 12: each wave spawns its own kinds of enemy.
+	// Each wave spawns its own kinds of enemy.
 	[Theory]
 	[InlineData(1, "Skeleton")]
 	[InlineData(7, "Archer")]
@@ -59,7 +59,7 @@ public class LevelTests
 		Assert.Equal(strEnemies, string.Join(" ", CGame.Enemies.Select(objEnemy => objEnemy.name.Replace("(Clone)", "")).OrderBy(strName => strName)));
 	}
 
-	// Job 12: a wave reached without dying pays 1 + wave/10 moonbeams and saves the wave before it, unless lower than the record.
+	// A wave reached without dying pays 1 + wave/10 moonbeams and saves the wave before it, unless lower than the record.
 	[Theory]
 	[InlineData(1, 1, 1, 0, 0, 0)]
 	[InlineData(1, 12, 1, 0, 2, 11)]
@@ -76,7 +76,7 @@ public class LevelTests
 		Assert.Equal(intSaved, PlayerPrefs.GetInt("HighestWaveCompleted"));
 	}
 
-	// Job 13: a fall past wave 1 reports the score and shows the continue screen; an ad resumes the wave; the slider runs out to the title.
+	// A fall past wave 1 reports the score and shows the continue screen; an ad resumes the wave; the slider runs out to the title.
 	[Fact]
 	public void AFallShowsTheContinueScreenWhereAnAdResumesTheWave()
 	{
@@ -102,7 +102,7 @@ public class LevelTests
 		Assert.Contains("highest_wave = 6", objGame.Output.ToString());
 	}
 
-	// Job 13: a continue costs 1 + continues used and resumes the same wave, or opens the shop when short.
+	// A continue costs 1 + continues used and resumes the same wave, or opens the shop when short.
 	[Theory]
 	[InlineData(3, true)]
 	[InlineData(2, false)]
@@ -120,7 +120,7 @@ public class LevelTests
 		Assert.Equal(blnPaid ? 6 : 7, CGame.Get<BEnemySpawner2>("Main").CurrentWave);
 	}
 
-	// Job 13: the ad cooldown holds while the shop is open and counts down otherwise.
+	// The ad cooldown holds while the shop is open and counts down otherwise.
 	[Theory]
 	[InlineData(true, 10)]
 	[InlineData(false, 7)]
@@ -137,7 +137,7 @@ public class LevelTests
 		Assert.Equal("WATCH AD\n" + intLeft, CGame.Get<Button>("WatchAd").GetComponentInChildren<Text>().text);
 	}
 
-	// Job 14: the Pause button or Escape stops and resumes time; Title leaves with the wave sent and reset.
+	// The Pause button or Escape stops and resumes time; Title leaves with the wave sent and reset.
 	[Fact]
 	public void PauseStopsTimeAndTitleLeavesWithTheWaveSent()
 	{
@@ -160,7 +160,7 @@ public class LevelTests
 		Assert.Equal(0, objGame.Variables.ContinuesUsed);
 	}
 
-	// Job 15: the tutorial shows while the option is on, a fall only puts the player back, and the option off hides it.
+	// The tutorial shows while the option is on, a fall only puts the player back, and the option off hides it.
 	[Fact]
 	public void TheTutorialShowsAndAFallOnlyPutsThePlayerBack()
 	{
@@ -174,7 +174,7 @@ public class LevelTests
 		Assert.False(Shown("TutorialCanvas"));
 	}
 
-	// Job 16: after difficulty 5 the arena sinks, moonbeams count up, fireworks and the end message show, and the title credits 1000.
+	// After difficulty 5 the arena sinks, moonbeams count up, fireworks and the end message show, and the title credits 1000.
 	[Fact]
 	public void FinishingDifficultyFiveEndsTheGameWithFireworks()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests
 {
-	// Job 1: the splash scenes move on after 1 s each and the kept services start.
+	// The splash scenes move on after 1 s each and the kept services start.
 	[Fact]
 	public void SplashScenesReachTheTitleWithTheServicesStarted()
 	{

@@ -8,7 +8,7 @@ public class TitleTests
 	static AudioSource Sounds { get { return Camera.main.GetComponents<AudioSource>()[1]; } }
 	static AudioClip MenuSound { get { return CGame.Get<BSoundFX>("Main").MenuNavigation; } }
 
-	// Job 2: the saved highest wave sets the difficulty and the skeleton's colour; Escape quits.
+	// The saved highest wave sets the difficulty and the skeleton's colour; Escape quits.
 	[Fact]
 	public void TitleTintsTheSkeletonByTheSavedHighestWaveAndEscapeQuits()
 	{
@@ -19,7 +19,7 @@ public class TitleTests
 		Assert.False(objGame.Do("key Escape"));
 	}
 
-	// Job 2 rule: the difficulty is 1 + highest / 40, held to 1–5.
+	// The difficulty is 1 + highest / 40, held to 1–5.
 	[Theory]
 	[InlineData(0, 1)]
 	[InlineData(85, 3)]
@@ -31,7 +31,7 @@ public class TitleTests
 		Assert.Equal(intDifficulty, objGame.Variables.Difficulty);
 	}
 
-	// Job 3: Replays opens the video service, Play loads the level with a menu sound, Quit quits.
+	// Replays opens the video service, Play loads the level with a menu sound, Quit quits.
 	[Fact]
 	public void TitleButtonsOpenReplaysStartTheLevelAndQuit()
 	{
@@ -49,7 +49,7 @@ public class TitleTests
 		Assert.False(objGame.Do("wait 2.1", "click Quit"));
 	}
 
-	// Job 4: the options change the variables and volumes at once, Close saves and applies them, a later start reads them.
+	// The options change the variables and volumes at once, Close saves and applies them, a later start reads them.
 	[Fact]
 	public void OptionsChangeAtOnceAndAreSavedForALaterStart()
 	{
@@ -75,7 +75,7 @@ public class TitleTests
 		Assert.Equal(1, QualitySettings.GetQualityLevel());
 	}
 
-	// Job 4 rule: a quality just under 3 locks the player light off; 3 turns it on and unlocks it.
+	// A quality just under 3 locks the player light off; 3 turns it on and unlocks it.
 	[Fact]
 	public void QualityThreeUnlocksThePlayerLightThatTwoLocked()
 	{
@@ -87,7 +87,7 @@ public class TitleTests
 		Assert.True(objLight.isOn && objLight.interactable && objGame.Variables.ShowPlayerLight);
 	}
 
-	// Job 5: PROMO2015, typed in lower case, credits 200 moonbeams once and the field goes for good.
+	// PROMO2015, typed in lower case, credits 200 moonbeams once and the field goes for good.
 	[Fact]
 	public void PromoCodeCreditsTwoHundredMoonbeamsOnce()
 	{
@@ -104,7 +104,7 @@ public class TitleTests
 		Assert.Equal(205, objGame.Variables.Moonbeams);
 	}
 
-	// Job 5 rule: another code is upper-cased but credits nothing and the field stays.
+	// Another code is upper-cased but credits nothing and the field stays.
 	[Fact]
 	public void WrongPromoCodeCreditsNothing()
 	{
@@ -115,7 +115,7 @@ public class TitleTests
 		Assert.Equal(5, PlayerPrefs.GetInt("Moonbeams"));
 	}
 
-	// Job 6: Achievements and Leaderboard open the game service's screens, each with a menu sound.
+	// Achievements and Leaderboard open the game service's screens, each with a menu sound.
 	[Fact]
 	public void ServiceButtonsOpenAchievementsAndLeaderboardWithASound()
 	{

@@ -10,7 +10,7 @@ public class WorldTests
 {
 	static void Clear() { foreach (GameObject objEnemy in CGame.Enemies) UnityEngine.Object.Destroy(objEnemy); }
 
-	// Job 17: ten continues and reaching wave 2 are reported as achievements.
+	// Ten continues and reaching wave 2 are reported as achievements.
 	[Fact]
 	public void LevelReportsTheContinuesAndTheSecondWaveAchievements()
 	{
@@ -26,7 +26,7 @@ public class WorldTests
 		Assert.Contains("ReportProgress ACHIEVEMENT_ID_WAVE_2 ", objGame.Output.ToString());
 	}
 
-	// Job 17 rule: the achievement follows the wave counted 40 a difficulty.
+	// The achievement follows the wave counted 40 a difficulty.
 	[Theory]
 	[InlineData(2, 1, true)]
 	[InlineData(5, 1, true)]
@@ -43,7 +43,7 @@ public class WorldTests
 		Assert.Equal(blnReported ? "WAVE_" + ((intDifficulty - 1) * 40 + intWave) : "", Regex.Match(objGame.Output.ToString(), @"WAVE_\d+").Value);
 	}
 
-	// Job 18: recording runs with the level, pauses while an ad shows or time stands still, stops with the sharing screen at the title.
+	// Recording runs with the level, pauses while an ad shows or time stands still, stops with the sharing screen at the title.
 	[Fact]
 	public void RecordingFollowsTheLevelAndPausesWhileAnAdShowsOrTimeStandsStill()
 	{
@@ -66,7 +66,7 @@ public class WorldTests
 		Assert.EndsWith("Everyplay: Show" + Environment.NewLine, objGame.Output.ToString());
 	}
 
-	// Job 19: Survival spawns more skeletons as time passes and archers from 30 s, then a cleared arena gives a chest.
+	// Survival spawns more skeletons as time passes and archers from 30 s, then a cleared arena gives a chest.
 	[Fact]
 	public void SurvivalSpawnsForAMinuteThenGivesAChest()
 	{
@@ -92,7 +92,7 @@ public class WorldTests
 		Assert.Equal(3, Application.loadedLevel);
 	}
 
-	// Job 20: the earlier arena runs its table one wave after another, up to wave 60 and no further.
+	// The earlier arena runs its table one wave after another, up to wave 60 and no further.
 	[Fact]
 	public void EarlierWavesFollowTheirTableToTheLast()
 	{
@@ -111,7 +111,7 @@ public class WorldTests
 		Assert.Equal(60, objGame.Variables.Wave);
 	}
 
-	// Job 21: the levelling curve gets a key a level, and the experience text shows the slider as a whole percent.
+	// The levelling curve gets a key a level, and the experience text shows the slider as a whole percent.
 	[Fact]
 	public void SurvivalHasALevellingCurveAndAnExperiencePercent()
 	{
@@ -124,7 +124,7 @@ public class WorldTests
 		Assert.Equal("46%", CGame.Get<Text>("ExperienceText").text);
 	}
 
-	// Job 22: Survival draws the first touch's position and the joystick angle of a touch on the left half.
+	// Survival draws the first touch's position and the joystick angle of a touch on the left half.
 	[Fact]
 	public void TouchReadoutsShowThePositionAndTheJoystickAngle()
 	{
@@ -137,7 +137,7 @@ public class WorldTests
 		Assert.Equal(45, float.Parse(CEngine.Labels.Last()), 3);
 	}
 
-	// Job 23: the title's scenery bobs, turns, faces its target and takes the difficulty's light colour.
+	// The title's scenery bobs, turns, faces its target and takes the difficulty's light colour.
 	[Fact]
 	public void TitleSceneryMovesAndTakesTheDifficultyColour()
 	{
@@ -161,7 +161,7 @@ public class WorldTests
 		Assert.Equal(new Color32(0, 0, 255, 192), GameObject.Find("PointLight").GetComponent<Light>().color);
 	}
 
-	// Job 24: the title camera's effects filter the frame in order with their properties; one without a shader turns off.
+	// The title camera's effects filter the frame in order with their properties; one without a shader turns off.
 	[Fact]
 	public void TitleEffectsFilterTheFrameAndOneWithoutAShaderTurnsOff()
 	{
@@ -183,7 +183,7 @@ public class WorldTests
 		Assert.Equal(new Vector4(0.5f, 0.5f, 0.4f, 0.4f), aobjMaterials[4].GetVector("_CenterRadius"));
 	}
 
-	// Job 25: sound effects play on the camera's second audio source, leaving the first to the music, which a death stops.
+	// Sound effects play on the camera's second audio source, leaving the first to the music, which a death stops.
 	[Fact]
 	public void SoundEffectsPlayOnTheSecondAudioSource()
 	{
