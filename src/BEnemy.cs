@@ -102,9 +102,10 @@ public class BEnemy : MonoBehaviour
                         GameObject.Find("Main").GetComponent<BSoundFX>().PlaySoundFX(GameObject.Find("Main").GetComponent<BSoundFX>().Roar);
 
                         GetComponent<Animation>().Play("Roar");
-                        StartCoroutine(GameObject.Find("Main").GetComponent<BEnemySpawner2>().SpawnGrunts(1));
-                        StartCoroutine(GameObject.Find("Main").GetComponent<BEnemySpawner2>().SpawnGrunts(1));
-                        StartCoroutine(GameObject.Find("Main").GetComponent<BEnemySpawner2>().SpawnGrunts(1));
+                        BEnemySpawner2 objSpawner = GameObject.Find("Main").GetComponent<BEnemySpawner2>();
+                        objSpawner.StartCoroutine(objSpawner.SpawnGrunts(1));
+                        objSpawner.StartCoroutine(objSpawner.SpawnGrunts(1));
+                        objSpawner.StartCoroutine(objSpawner.SpawnGrunts(1));
                         RoarCooldown = true;
                         StartCoroutine(ResetRoarCooldown());
 

@@ -29,8 +29,10 @@ public class LevelTests
 		using CGame objGame = Play(40, 1, 0, "ShowTutorial=0", "Moonbeams=3");
 		objGame.Do("wait 5.1");
 		Assert.Equal("King(Clone)", CGame.Enemies.Single().name);
-		// The King's first roar brings three skeletons 2 s later; the wave is cleared with them.
+		// The King's first roar brings three skeletons 2 s later, even when the King drops into the water before they come.
+		Clear();
 		objGame.Do("wait 2");
+		Assert.Equal(3, CGame.Enemies.Count());
 		Clear();
 		objGame.Do("wait 2");
 		Assert.Equal(2, objGame.Variables.Difficulty);
